@@ -62,6 +62,7 @@ public class gameManager : MonoBehaviour
 	{
 		// The camera starts on the right vehicle, which matches cameraView = 1.
 		this.carCamera.transform.parent = this.VehiclesRight[this.selectedVehicle - 1].transform;
+		this.ShowObjectives();
 	}
 
 	private void ShowObjectives()

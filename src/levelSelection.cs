@@ -14,7 +14,7 @@ public class levelSelection : MonoBehaviour
 	public GameObject vehicleSelectionPanel;
 
 	int levelsUnlocked;
-	public static int loadedLevelno;
+	public static int loadedLevelno = 1;
 	// Use this for initialization
 	void Start () 
 	{

@@ -68,6 +68,8 @@ public class uiManager : MonoBehaviour {
 		Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
 		adsrc = GetComponent<AudioSource> ();
 		UpdateCoins ();
+		// The scheme chosen in the menu's settings; the first when none was saved.
+		controlsButtons [PlayerPrefs.GetInt ("racingControls", 1) - 1].SetActive (true);
 	}
 		
 	/// <summary>

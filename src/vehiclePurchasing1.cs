@@ -43,6 +43,14 @@ public class vehiclePurchasing1: MonoBehaviour {
 
 	void Start () {
 
+		// The catalogue is handed to the store once a run; soomlaInit lives on across scene loads.
+		if (!GameConstant.soomlaInit)
+		{
+			SoomlaStore.Initialize (gameObject.AddComponent<SoomlaIAPScript> ());
+			GameConstant.soomlaInit = true;
+		}
+		StoreEvents.OnMarketPurchase += onMarketPurchase;
+
 		// Car 1 is always owned, so a new player can start without buying anything.
 		PlayerPrefs.SetInt ("Car1Status", 1);
 
@@ -252,6 +260,19 @@ public class vehiclePurchasing1: MonoBehaviour {
 
 
 
+
+	void onMarketPurchase(PurchasableVirtualItem item)
+	{
+		if (item.ItemId == SoomlaIAPScript.NO_ADS_LIFETIME_PRODUCT_ID)
+		{
+			UnLockEveryThing ();
+		}
+	}
+
+	void OnDestroy()
+	{
+		StoreEvents.OnMarketPurchase -= onMarketPurchase;
+	}
 
 	public void UnLockEveryThing()
 	{
