@@ -74,10 +74,11 @@ namespace UnityEngine
 			foreach (Waiting next in due)
 			{
 				next.left -= Time.deltaTime;
-				if (next.left > 0.0001f || !waiting.Remove(next))
+				if (next.left > 0.0001f)
 				{
 					continue;
 				}
+				waiting.Remove(next);
 				if (next.routine != null)
 				{
 					Step(next.owner, next.routine);
