@@ -152,18 +152,20 @@ public class Player
 	{
 		List<string> shown = new List<string>();
 		List<string> hidden = new List<string>();
+		Dictionary<GameObject, (bool shown, string text)> now = new Dictionary<GameObject, (bool shown, string text)>();
 		foreach (GameObject o in Engine.objects)
 		{
 			string text = o.GetComponent<Text>()?.text ?? "";
-			bool now = o.activeInHierarchy;
+			bool isShown = o.activeInHierarchy;
+			now[o] = (isShown, text);
 			bool known = seen.TryGetValue(o, out var before);
 			GameObject parent = o.transform.parent?.gameObject;
 			bool parentChanged = known && parent != null && parent.activeInHierarchy != seen[parent].shown;
-			if (now != (known && before.shown) && !parentChanged)
+			if (isShown != (known && before.shown) && !parentChanged)
 			{
-				(now ? shown : hidden).Add(o.name);
+				(isShown ? shown : hidden).Add(o.name);
 			}
-			if (now && text != (before.text ?? ""))
+			if (isShown && text != (before.text ?? ""))
 			{
 				Console.WriteLine("text " + o.name + ": " + text);
 			}
@@ -176,7 +178,7 @@ public class Player
 		{
 			Console.WriteLine("hidden: " + string.Join(", ", hidden));
 		}
-		seen = Engine.objects.ToDictionary(o => o, o => (o.activeInHierarchy, o.GetComponent<Text>()?.text ?? ""));
+		seen = now;
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, bool shown = true)
