@@ -162,8 +162,8 @@ public class uiManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Advances to the next of 7 levels, wrapping 7 back to 1, and raises the saved unlock count by
-	/// one, capped at 7.
+	/// Advances to the next of 7 levels, wrapping 7 back to 1, and raises the saved unlock count to
+	/// that level if it was lower.
 	/// </summary>
 	public void loadNextLevel()
 	{
@@ -172,10 +172,9 @@ public class uiManager : MonoBehaviour {
 		if (levelSelection.loadedLevelno > 7) {
 			levelSelection.loadedLevelno = 1;
 		}
-		// The unlock count rises on every call, even when replaying an earlier level.
 		int unlockedLevels = PlayerPrefs.GetInt ("levelsUnlocked", 1);
-		if (unlockedLevels < 7) {
-			unlockedLevels++;
+		if (unlockedLevels < levelSelection.loadedLevelno) {
+			unlockedLevels = levelSelection.loadedLevelno;
 		}
 		PlayerPrefs.SetInt ("levelsUnlocked", unlockedLevels);
 		SceneManager.LoadScene ("test4");

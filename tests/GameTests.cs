@@ -127,11 +127,14 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void NextLevelWrapsAfterSevenAndRaisesTheUnlockedLevelsUpToSeven()
+	public void NextLevelWrapsAfterSevenAndUnlocksOnlyTheLevelItLoads()
 	{
 		StartLevel();
 		Run("enter RightCar1 Destination", "wait 4.4", "click NextLevel", "click ObjectivesNext", "click OK", "wait 1");
 		Assert.Equal("02 : 29", Text("TimerText"));
+		Assert.Equal(2, PlayerPrefs.GetInt("levelsUnlocked"));
+		Run("click Pause", "click PauseHome", "click Play", "click ClassicNext", "click Level1", "click ObjectivesNext", "click OK");
+		Run("enter RightCar1 Destination", "wait 4.4", "click NextLevel");
 		Assert.Equal(2, PlayerPrefs.GetInt("levelsUnlocked"));
 		PlayerPrefs.SetInt("levelsUnlocked", 7);
 		Run("click Pause", "click PauseHome", "click Play", "click ClassicNext", "click Level7", "click ObjectivesNext", "click OK");
