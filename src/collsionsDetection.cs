@@ -32,7 +32,7 @@ public class collsionsDetection : MonoBehaviour
 			// The checkpoint is disabled for two seconds so that one pass pays coins once rather
 			// than on every re-entry.
 			incoming.gameObject.GetComponent<BoxCollider>().enabled = false;
-			base.StartCoroutine(this.testCO(incoming.gameObject));
+			base.StartCoroutine(this.EnableCheckpointAfterDelay(incoming.gameObject));
 			this.manager_script.CoinsCheckPoints();
 		}
 	}
@@ -41,7 +41,7 @@ public class collsionsDetection : MonoBehaviour
 	{
 	}
 
-	private IEnumerator testCO(GameObject checkpointObject)
+	private IEnumerator EnableCheckpointAfterDelay(GameObject checkpointObject)
 	{
 		yield return new WaitForSeconds(2f);
 		checkpointObject.GetComponent<BoxCollider>().enabled = true;
