@@ -20,7 +20,7 @@ public class uiManager : MonoBehaviour {
 	/// Counts UpdateCoins calls; the first call (from Start) sets the text without playing the coin
 	/// animation.
 	/// </summary>
-	int b;
+	int coinsUpdates;
 	public RCC_Camera rcc_camera;
 //	Popup Pause
 	public GameObject pausePanel;
@@ -79,14 +79,14 @@ public class uiManager : MonoBehaviour {
 	public void UpdateCoins()
 	{
 		coins_text.text = PlayerPrefs.GetInt ("coins").ToString ();
-		if (b >= 1) {
+		if (coinsUpdates >= 1) {
 			coinsAnimated.SetActive (true);
-			StartCoroutine (ECA ());
+			StartCoroutine (EndCoinsAnimation ());
 		}
-		b++;
+		coinsUpdates++;
 	}
 
-	IEnumerator ECA()
+	IEnumerator EndCoinsAnimation()
 	{
 		yield return new WaitForSeconds (1.5f);
 		coinsAnimated.SetActive (false);
@@ -271,10 +271,10 @@ public class uiManager : MonoBehaviour {
 
 	public void SHowAnimationPanel()
 	{
-		StartCoroutine (CO1 ());
+		StartCoroutine (FlashAnimationPanel ());
 	}
 
-	IEnumerator CO1()
+	IEnumerator FlashAnimationPanel()
 	{
 		animationPanel.SetActive (true);
 		yield return new WaitForSeconds (2);
