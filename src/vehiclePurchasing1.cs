@@ -75,10 +75,9 @@ public class vehiclePurchasing1: MonoBehaviour {
 
 	public void vehiclesUnlocked()
 	{
-		// This local hides the maxVehicles field. locks needs at least this many entries, which is
-		// 10 after UnLockEveryThing.
-		int maxVehicles = PlayerPrefs.GetInt ("vehiclesUnlocked",1);
-		for (int i = 0; i < maxVehicles; i++) {
+		// locks needs at least this many entries, which is 10 after UnLockEveryThing.
+		int unlockedVehicles = PlayerPrefs.GetInt ("vehiclesUnlocked",1);
+		for (int i = 0; i < unlockedVehicles; i++) {
 			locks [i].SetActive (false);
 		}
 	}
@@ -87,10 +86,9 @@ public class vehiclePurchasing1: MonoBehaviour {
 
 	public void PurchaseVehicle()
 	{
-		int price = 0;
 		// The price is read before the car-1 check, so vehicles must hold an entry for every
 		// selectable car.
-		price = vehicles [selectedCar-1].GetComponent<vehiclePrice> ().price;
+		int price = vehicles [selectedCar-1].GetComponent<vehiclePrice> ().price;
 	
 		if (selectedCar > 1) {
 			// A price equal to the coin balance is allowed and leaves 0 coins.
