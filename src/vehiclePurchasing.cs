@@ -46,10 +46,10 @@ public class vehiclePurchasing : MonoBehaviour
 
 	public void vehiclesUnlocked()
 	{
-		// Cars are unlocked in order: the first v2 locks are hidden, so locks needs at least v2
-		// entries.
-		int v2 = PlayerPrefs.GetInt ("vehiclesUnlocked", 1);
-		for (int i = 0; i < v2; i++) 
+		// Cars are unlocked in order: the first unlockedVehicles locks are hidden, so locks needs
+		// at least that many entries.
+		int unlockedVehicles = PlayerPrefs.GetInt ("vehiclesUnlocked", 1);
+		for (int i = 0; i < unlockedVehicles; i++) 
 		{
 			locks [i].SetActive (false);
 		}
@@ -100,9 +100,9 @@ public class vehiclePurchasing : MonoBehaviour
 
 				// Buying raises the unlocked count by one whichever car is shown, so only the next
 				// locked car in order unlocks.
-				int v = PlayerPrefs.GetInt ("vehiclesUnlocked", 1);
-				v++;
-				PlayerPrefs.SetInt ("vehiclesUnlocked", v);
+				int unlockedVehicles = PlayerPrefs.GetInt ("vehiclesUnlocked", 1);
+				unlockedVehicles++;
+				PlayerPrefs.SetInt ("vehiclesUnlocked", unlockedVehicles);
 				vehiclesUnlocked ();
 				VehicleSelected ();
 				nextButton.SetActive (true);
